@@ -27,11 +27,12 @@ namespace Landfall.TABS
         public Rigidbody mainRig => GetComponent<Rigidbody>();
         public HealthHandler healthHandler => GetComponent<HealthHandler>();
 
-        // The game's targeting: the nearest living, active enemy that may be targeted, or nothing.
+        // The game's targeting: the nearest living, active enemy that may be targeted, or nothing
+        // once this unit is dead.
         private void Update()
         {
-            targetData = Resources.FindObjectsOfTypeAll<Unit>()
-                .Where(other => !unit.dead && other.Team != unit.Team && !other.dead && other.gameObject.activeInHierarchy && other.targetingPriorityMultiplier > 0f)
+            targetData = unit.dead ? null : Resources.FindObjectsOfTypeAll<Unit>()
+                .Where(other => other.Team != unit.Team && !other.dead && other.gameObject.activeInHierarchy && other.targetingPriorityMultiplier > 0f)
                 .OrderBy(other => Vector3.Distance(mainRig.position, other.data.mainRig.position))
                 .Select(other => other.data).FirstOrDefault();
         }

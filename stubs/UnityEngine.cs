@@ -20,14 +20,14 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            if (original is GameObject gameObject) return (T)(Object)gameObject.Copy(null);
+            if (original is GameObject gameObject) return (T)(Object)gameObject.Copy(null, original.name + "(Clone)");
             var copy = (T)original.MemberwiseClone();
             copy.name = original.name + "(Clone)";
             live.Add(copy);
             return copy;
         }
 
-        public static GameObject Instantiate(GameObject original, Transform parent) => original.Copy(parent);
+        public static GameObject Instantiate(GameObject original, Transform parent) => original.Copy(parent, original.name + "(Clone)");
 
         public static void Destroy(Object obj)
         {
@@ -85,17 +85,9 @@ namespace UnityEngine
             components.OfType<T>().Concat(transform.children.SelectMany(child => child.gameObject.GetComponentsInChildren<T>())).ToArray();
 
         // Copies the whole hierarchy, each component field by field, as Unity's Instantiate does.
-        internal GameObject Copy(Transform parent)
+        internal GameObject Copy(Transform parent, string copyName)
         {
-            var copy = new GameObject(name + "(Clone)");
-            CopyInto(copy);
-            copy.transform.SetParent(parent);
-            return copy;
-        }
-
-        void CopyInto(GameObject copy)
-        {
-            copy.activeSelf = activeSelf;
+            var copy = new GameObject(copyName) { activeSelf = activeSelf };
             copy.transform.localScale = transform.localScale;
             foreach (Component component in components)
             {
@@ -104,12 +96,9 @@ namespace UnityEngine
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         field.SetValue(target, field.GetValue(component));
             }
-            foreach (Transform child in transform.children.ToArray())
-            {
-                var childCopy = new GameObject(child.gameObject.name);
-                child.gameObject.CopyInto(childCopy);
-                childCopy.transform.SetParent(copy.transform);
-            }
+            foreach (Transform child in transform.children) child.gameObject.Copy(copy.transform, child.gameObject.name);
+            copy.transform.SetParent(parent);
+            return copy;
         }
 
         internal override void OnDestroy()
