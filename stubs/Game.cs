@@ -31,9 +31,11 @@ namespace Landfall.TABS
         // once this unit is dead.
         private void Update()
         {
-            targetData = unit.dead ? null : Resources.FindObjectsOfTypeAll<Unit>()
-                .Where(other => other.Team != unit.Team && !other.dead && other.gameObject.activeInHierarchy && other.targetingPriorityMultiplier > 0f)
-                .OrderBy(other => Vector3.Distance(mainRig.position, other.data.mainRig.position))
+            Unit self = unit;
+            Vector3 position = mainRig.position;
+            targetData = self.dead ? null : Resources.FindObjectsOfTypeAll<Unit>()
+                .Where(other => other.Team != self.Team && !other.dead && other.gameObject.activeInHierarchy && other.targetingPriorityMultiplier > 0f)
+                .OrderBy(other => Vector3.Distance(position, other.data.mainRig.position))
                 .Select(other => other.data).FirstOrDefault();
         }
     }

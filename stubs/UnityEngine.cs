@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            if (original is GameObject gameObject) return (T)(Object)gameObject.Copy(null, original.name + "(Clone)");
+            if (original is GameObject gameObject) return (T)(Object)Instantiate(gameObject, null);
             var copy = (T)original.MemberwiseClone();
             copy.name = original.name + "(Clone)";
             live.Add(copy);
