@@ -11,23 +11,23 @@ public class GOSLMA : MonoBehaviour
     public void Start()
     {
         LandfallUnitDatabase landfallUnitDatabase = LandfallUnitDatabase.GetDatabase();
-        if ((bool)base.gameObject.GetComponent<WeaponItem>())
+        if (base.gameObject.GetComponent<WeaponItem>())
         {
             // The unit and team come from the transform root, so this weapon must sit under an
             // object holding a Unit.
             AntMan.UManager.EditWeapons(base.gameObject, base.gameObject.transform.root.gameObject.GetComponent<Unit>().Team, base.gameObject.transform.root.gameObject.GetComponent<Unit>(), base.gameObject.GetComponent<MeleeWeapon>(), base.gameObject.GetComponent<RangeWeapon>(), landfallUnitDatabase);
         }
-        if ((bool)base.gameObject.GetComponent<ProjectileHit>())
+        if (base.gameObject.GetComponent<ProjectileHit>())
         {
             // The owning unit is taken from the spawner of a TeamHolder found on this projectile
             // or its children.
             AntMan.UManager.EditProjectiles(base.gameObject, base.gameObject.GetComponent<ProjectileHit>(), base.GetComponentInChildren<TeamHolder>().spawner.GetComponent<Unit>(), landfallUnitDatabase);
         }
-        if ((bool)base.gameObject.GetComponent<Unit>())
+        if (base.gameObject.GetComponent<Unit>())
         {
             AntMan.UManager.CodeAfterSpawn(base.gameObject.GetComponent<Unit>(), landfallUnitDatabase);
         }
-        if ((bool)base.gameObject.GetComponent<Landfall.TABS.UnitEditor.SpecialAbility>())
+        if (base.gameObject.GetComponent<Landfall.TABS.UnitEditor.SpecialAbility>())
         {
             GameObject[] objectsToSpawnAsChildren = base.gameObject.transform.root.gameObject.GetComponent<Unit>().unitBlueprint.objectsToSpawnAsChildren;
             List<GameObject> list = new List<GameObject>();
@@ -49,7 +49,7 @@ public class GOSLMA : MonoBehaviour
             }
             AntMan.UManager.EditCombatMoves(base.gameObject, index, base.gameObject.transform.root.gameObject.GetComponent<Unit>(), landfallUnitDatabase);
         }
-        if ((bool)base.gameObject.GetComponent<PropItem>())
+        if (base.gameObject.GetComponent<PropItem>())
         {
             // Clothes are matched to m_props by name. Because IndexOf returns the first equal
             // element, both GasMask001 entries in this mod's list give index 0.

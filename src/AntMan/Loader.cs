@@ -44,23 +44,23 @@ internal class Loader : BaseUnityPlugin
         for (int i = 0; i < array.Length; i++)
         {
             // An object gets one hook component for each of these component kinds it has.
-            if ((bool)array[i].GetComponent<WeaponItem>())
+            if (array[i].GetComponent<WeaponItem>())
             {
                 array[i].AddComponent<GOSLMA>();
             }
-            if ((bool)array[i].GetComponent<ProjectileHit>())
+            if (array[i].GetComponent<ProjectileHit>())
             {
                 array[i].AddComponent<GOSLMA>();
             }
-            if ((bool)array[i].GetComponent<Unit>())
+            if (array[i].GetComponent<Unit>())
             {
                 array[i].AddComponent<GOSLMA>();
             }
-            if ((bool)array[i].GetComponent<SpecialAbility>())
+            if (array[i].GetComponent<SpecialAbility>())
             {
                 array[i].AddComponent<GOSLMA>();
             }
-            if ((bool)array[i].GetComponent<PropItem>())
+            if (array[i].GetComponent<PropItem>())
             {
                 array[i].AddComponent<GOSLMA>();
             }
@@ -72,9 +72,9 @@ internal class Loader : BaseUnityPlugin
         {
             UManager.EditBlueprint(unit, landfallUnitDatabase);
         }
-        Debug.Log((object)("Loaded " + UManager.modname + " Successfully"));
-        Debug.Log((object)(UManager.modname + "is made in SYREVAN by NorriRo"));
-        Debug.Log((object)(UManager.modder + "wished you a pleasant trip"));
+        Debug.Log("Loaded " + UManager.modname + " Successfully");
+        Debug.Log(UManager.modname + "is made in SYREVAN by NorriRo");
+        Debug.Log(UManager.modder + "wished you a pleasant trip");
 
     }
 
