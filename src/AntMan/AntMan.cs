@@ -29,10 +29,9 @@ namespace AntMan
                 // before its first yield, so the next frame cannot start a second trick.
                 if (Vector3.Distance(getUnitpos(unit), getUnitpos(target)) < 3f && 蚁人.ZT.ZC == this.zT)
                 {
-                    // The integer overload excludes the upper bound, so num is 1, 2 or 3, one per
-                    // trick.
-                    int num = UnityEngine.Random.RandomRange(1, 4);
-                    switch (num)
+                    // The integer overload excludes the upper bound, so the draw is 1, 2 or 3, one
+                    // per trick.
+                    switch (UnityEngine.Random.RandomRange(1, 4))
                     {
                         case 1:      //收缩
                             base.StartCoroutine_Auto(this.SX());
@@ -106,8 +105,7 @@ namespace AntMan
                 blueprint.sizeMultiplier *= 0.8f;
             }
             blueprint.health *= 100;
-            GameObject game1 = blueprint.Spawn(getUnitpos(unit), unit.data.mainRig.rotation, unit.Team, 1f, default(UnitPoolInfo?))[0];
-            speunit = game1.GetComponentInChildren<Unit>();
+            speunit = blueprint.Spawn(getUnitpos(unit), unit.data.mainRig.rotation, unit.Team, 1f, default(UnitPoolInfo?))[0].GetComponentInChildren<Unit>();
             yield return new WaitForSeconds(10f);
             this.UnlockFrzeB();
             if (!speunit.dead)
@@ -140,8 +138,7 @@ namespace AntMan
                 UnityEngine.Object.Destroy(game);
                 blueprint.sizeMultiplier *= 1.2f;
             }
-            GameObject game1 = blueprint.Spawn(getUnitpos(unit), unit.data.mainRig.rotation, unit.Team, 1f, default(UnitPoolInfo?))[0];
-            speunit = game1.GetComponentInChildren<Unit>();
+            speunit = blueprint.Spawn(getUnitpos(unit), unit.data.mainRig.rotation, unit.Team, 1f, default(UnitPoolInfo?))[0].GetComponentInChildren<Unit>();
             yield return new WaitForSeconds(10f);
             this.UnlockFrzeB();
             if (!speunit.dead)

@@ -56,13 +56,12 @@ namespace AntMan
 			(GameObject)SLMALoader.SDic["clothes"]["Balaklava001"],(GameObject)SLMALoader.SDic["clothes"]["AstronautHelmet001"],(GameObject)SLMALoader.SDic["clothes"]["WrestlingOutfit001"],
 			(GameObject)SLMALoader.SDic["clothes"]["WetSuit001"],(GameObject)SLMALoader.SDic["clothes"]["Western_pants001"],(GameObject)SLMALoader.SDic["clothes"]["ElvisBoots001"],(GameObject)SLMALoader.SDic["clothes"]["wilnyl_Gloves002"],(GameObject)SLMALoader.SDic["clothes"]["Good_TimeninjaPTchestarmor001"]};
 			///设置的是小小人的服装颜色、位置和缩放
-			var bpg = blueprint;
 			// This array runs parallel to m_props: entry i styles prop i, and both hold 13 items.
 			// Keep them in the same order when adding or removing a piece. Each m_isTeamColor
 			// array is as long as its m_colors array, and -1 marks a colour slot that is not set.
 			// A negative scale axis mirrors the piece, so the first entry flips x and makes that
 			// GasMask001 the mirrored copy of the second.
-			bpg.m_propData = new PropItemData[]{
+			blueprint.m_propData = new PropItemData[]{
 			new PropItemData{m_colors = new[]{ 75, 76, 45, -1 },m_isTeamColor = new bool[4],m_positionOffset = new Vector3(0f, 0f, 0f),m_scale = new Vector3(-1, 1f, 1f),},
 			new PropItemData{m_colors = new[]{ 76, 76, -1, 1 },m_isTeamColor = new bool[4],m_positionOffset = new Vector3(0f, 0f, 0f),m_scale = new Vector3(1f, 1f, 1f),},
 			new PropItemData{m_colors = new[]{ -1, -1, -1, 49 },m_isTeamColor = new bool[4],m_positionOffset = new Vector3(0f, -0.03f, 0f),m_scale = new Vector3(0.54f, 0.6f, 1f),},
