@@ -54,22 +54,22 @@ public class GOSLMA : MonoBehaviour
             // Clothes are matched to m_props by name. Because IndexOf returns the first equal
             // element, both GasMask001 entries in this mod's list give index 0.
             GameObject[] m_props = base.gameObject.transform.root.gameObject.GetComponent<Unit>().unitBlueprint.m_props;
-            List<GameObject> list2 = new List<GameObject>();
+            List<GameObject> list = new List<GameObject>();
             for (int k = 0; k < m_props.Length; k++)
             {
-                list2.Add(m_props[k]);
+                list.Add(m_props[k]);
             }
-            int index2 = 0;
-            for (int l = 0; l < list2.Count; l++)
+            int index = 0;
+            for (int l = 0; l < list.Count; l++)
             {
-                if (base.gameObject.name == list2[l].name + "(Clone)")
+                if (base.gameObject.name == list[l].name + "(Clone)")
                 {
-                    index2 = list2.IndexOf(list2[l]);
+                    index = list.IndexOf(list[l]);
                 }
             }
             // The index passed here is the position in m_props, which lines up with the
             // blueprint's m_propData entries.
-            AntMan.UManager.EditClothes(base.gameObject, base.gameObject.GetComponent<CharacterItem>(), base.gameObject.GetComponent<CharacterItem>().PropData, base.gameObject.transform.root.gameObject.GetComponent<Unit>(), index2, landfallUnitDatabase);
+            AntMan.UManager.EditClothes(base.gameObject, base.gameObject.GetComponent<CharacterItem>(), base.gameObject.GetComponent<CharacterItem>().PropData, base.gameObject.transform.root.gameObject.GetComponent<Unit>(), index, landfallUnitDatabase);
         }
     }
 }

@@ -40,35 +40,35 @@ internal class Loader : BaseUnityPlugin
         LandfallUnitDatabase landfallUnitDatabase = LandfallUnitDatabase.GetDatabase();
         // FindObjectsOfTypeAll also returns loaded prefabs and inactive objects. That means the
         // hook component goes onto the templates, and clones spawned from them carry it too.
-        GameObject[] array = Resources.FindObjectsOfTypeAll<GameObject>();
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] gameObjects = Resources.FindObjectsOfTypeAll<GameObject>();
+        for (int i = 0; i < gameObjects.Length; i++)
         {
             // An object gets one hook component for each of these component kinds it has.
-            if (array[i].GetComponent<WeaponItem>())
+            if (gameObjects[i].GetComponent<WeaponItem>())
             {
-                array[i].AddComponent<GOSLMA>();
+                gameObjects[i].AddComponent<GOSLMA>();
             }
-            if (array[i].GetComponent<ProjectileHit>())
+            if (gameObjects[i].GetComponent<ProjectileHit>())
             {
-                array[i].AddComponent<GOSLMA>();
+                gameObjects[i].AddComponent<GOSLMA>();
             }
-            if (array[i].GetComponent<Unit>())
+            if (gameObjects[i].GetComponent<Unit>())
             {
-                array[i].AddComponent<GOSLMA>();
+                gameObjects[i].AddComponent<GOSLMA>();
             }
-            if (array[i].GetComponent<SpecialAbility>())
+            if (gameObjects[i].GetComponent<SpecialAbility>())
             {
-                array[i].AddComponent<GOSLMA>();
+                gameObjects[i].AddComponent<GOSLMA>();
             }
-            if (array[i].GetComponent<PropItem>())
+            if (gameObjects[i].GetComponent<PropItem>())
             {
-                array[i].AddComponent<GOSLMA>();
+                gameObjects[i].AddComponent<GOSLMA>();
             }
         }
-        UnitBlueprint[] array2 = Resources.FindObjectsOfTypeAll<UnitBlueprint>();
+        UnitBlueprint[] blueprints = Resources.FindObjectsOfTypeAll<UnitBlueprint>();
 
         // Every blueprint found in memory is passed to EditBlueprint once at load time.
-        foreach (UnitBlueprint unit in array2)
+        foreach (UnitBlueprint unit in blueprints)
         {
             UManager.EditBlueprint(unit, landfallUnitDatabase);
         }

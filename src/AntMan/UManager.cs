@@ -34,10 +34,10 @@ namespace AntMan
 		public static void Init(LandfallUnitDatabase db)
 		{
 			//声明基础配置
-			Faction fraction = SLMATool.CreateFaction("蚁人派系");
+			Faction faction = SLMATool.CreateFaction("蚁人派系");
 			// The unit is created inside the new faction. The same name string is used below as
 			// its pool key.
-			UnitBlueprint blueprint = SLMATool.CreateUnit("蚁人", null, fraction);
+			UnitBlueprint blueprint = SLMATool.CreateUnit("蚁人", null, faction);
 			//创建自己的池(Pool)
 			GameObject unitbase = UPool.MyPool.AddObject("蚁人", blueprint.UnitBase);
 			// The custom behaviour goes on the pooled object only, and that object becomes the
