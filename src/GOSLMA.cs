@@ -52,7 +52,7 @@ public class GOSLMA : MonoBehaviour
         if (base.gameObject.GetComponent<PropItem>())
         {
             // Clothes are matched to m_props by name. Because IndexOf returns the first equal
-            // element, both GasMask001 entries in this mod's list give index 0.
+            // element, the copies of this prefab spawned before this one are counted instead.
             GameObject[] m_props = base.gameObject.transform.root.gameObject.GetComponent<Unit>().unitBlueprint.m_props;
             List<GameObject> list = new List<GameObject>();
             for (int k = 0; k < m_props.Length; k++)
@@ -60,11 +60,19 @@ public class GOSLMA : MonoBehaviour
                 list.Add(m_props[k]);
             }
             int index = 0;
+            // The host spawns the props in m_props order, so the copies of this prefab that come
+            // before this one under the unit tell which of the entries matching by name is its own.
+            PropItem[] props = base.transform.root.GetComponentsInChildren<PropItem>();
+            int earlier = 0;
+            for (int p = 0; props[p] != base.gameObject.GetComponent<PropItem>(); p++)
+            {
+                if (props[p].gameObject.name == base.gameObject.name) earlier++;
+            }
             for (int l = 0; l < list.Count; l++)
             {
-                if (base.gameObject.name == list[l].name + "(Clone)")
+                if (base.gameObject.name == list[l].name + "(Clone)" && earlier-- == 0)
                 {
-                    index = list.IndexOf(list[l]);
+                    index = l;
                 }
             }
             // The index passed here is the position in m_props, which lines up with the
