@@ -64,7 +64,7 @@ public class GOSLMA : MonoBehaviour
             // before this one under the unit tell which of the entries matching by name is its own.
             PropItem[] props = base.transform.root.GetComponentsInChildren<PropItem>();
             int earlier = 0;
-            for (int p = 0; props[p] != base.gameObject.GetComponent<PropItem>(); p++)
+            for (int p = 0; props[p].gameObject != base.gameObject; p++)
             {
                 if (props[p].gameObject.name == base.gameObject.name) earlier++;
             }
